@@ -19,7 +19,7 @@ namespace SelroTro.ModulBazowy.Testy
         public static readonly string PlikModulu = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ModulPrzyklad.dll");
 
         /// <summary>
-        /// Tworzy nowy pusty folder i kieruje do niego opisy modułów (folder\Ustawienia\)
+        /// Tworzy nowy pusty folder i kieruje do niego opisy modułów (folder\Ustawienia\); jak program, tworzy listę modułów
         /// </summary>
         public static string NowyFolder()
         {
