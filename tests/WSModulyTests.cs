@@ -44,7 +44,8 @@ namespace SelroTro.ModulBazowy.Testy
         [Fact]
         public void pobierzPlik_ZapisujePlikWFolderzeProgramu()
         {
-            string sciezka = new CLModulDll().pobierzPlik(new CLModulInfo("C:\\Moduly\\Alfa.dll"), 0);
+            string sciezka = null;
+            Assert.Null(Pomoc.Komunikat(() => sciezka = new CLModulDll().pobierzPlik(new CLModulInfo("C:\\Moduly\\Alfa.dll"), 0)));
             try
             {
                 Assert.Equal(Application.StartupPath + "\\Alfa.dll", sciezka);
@@ -75,7 +76,7 @@ namespace SelroTro.ModulBazowy.Testy
             {
                 File.WriteAllText("Alfa.dll", "stara");
                 using (FmModulBazowy forma = new FmModulBazowy())
-                    forma.PobierzPlikiZalezneProjektu(new[] { "Alfa.dll" });
+                    Assert.Null(Pomoc.Komunikat(() => forma.PobierzPlikiZalezneProjektu(new[] { "Alfa.dll" })));
 
                 Assert.Equal("alfa", File.ReadAllText("Alfa.dll"));
                 Assert.Equal("stara", File.ReadAllText("Alfa.dll.tmp"));
