@@ -16,13 +16,6 @@ namespace SelroTro.ModulBazowy.Testy
 
     public class CLModulInfoTests
     {
-        private static CLModulInfo Zainstaluj()
-        {
-            CLModulInfo modul = new CLModulInfo(Pomoc.PlikModulu);
-            modul.Save();
-            return modul;
-        }
-
         [Fact]
         public void Save_InstalujeModulZPlikuDll()
         {
@@ -33,7 +26,7 @@ namespace SelroTro.ModulBazowy.Testy
             CLModulInfo modul;
             try
             {
-                modul = Zainstaluj();
+                modul = Pomoc.Zainstaluj();
             }
             finally
             {
@@ -60,7 +53,7 @@ namespace SelroTro.ModulBazowy.Testy
         public void LoadZainstalowane_JedenOpisNaNazwePosortowane()
         {
             Pomoc.NowyFolder();
-            CLModulInfo przyklad = Zainstaluj();
+            CLModulInfo przyklad = Pomoc.Zainstaluj();
             new CLModulInfo { NazwaModulu = "Abc" }.Save();
             File.Copy(CLModulInfo._Folder + przyklad.ID + ".xml", CLModulInfo._Folder + "kopia.xml");
             File.Copy(CLModulInfo._Folder + przyklad.ID + ".xml", CLModulInfo._Folder + "Ustawienia.xml");
@@ -75,7 +68,7 @@ namespace SelroTro.ModulBazowy.Testy
         public void Delete_UsuwaOpisModulu()
         {
             Pomoc.NowyFolder();
-            CLModulInfo modul = Zainstaluj();
+            CLModulInfo modul = Pomoc.Zainstaluj();
             int zmiany = 0;
             EventHandler<EventArgs> obsluga = (s, e) => zmiany++;
             CLModulInfo.Changed += obsluga;

@@ -37,10 +37,7 @@ namespace SelroTro.ModulBazowy.Testy
         public void Zamkniecie_ZapamietujePolozenieIKolumneSortowania()
         {
             Pomoc.NowyFolder();
-            CLModulInfo modul = new CLModulInfo(Pomoc.PlikModulu);
-            modul.Save();
-
-            FmModulBazowy forma = Otworz(modul);
+            FmModulBazowy forma = Otworz(Pomoc.Zainstaluj());
             forma.Bounds = new Rectangle(40, 50, 320, 240);
             forma.KolumnaSort = 3;
             forma.Close();

@@ -31,6 +31,16 @@ namespace SelroTro.ModulBazowy.Testy
         }
 
         /// <summary>
+        /// Instaluje przykładowy moduł, jak program po pobraniu jego pliku
+        /// </summary>
+        public static CLModulInfo Zainstaluj()
+        {
+            CLModulInfo modul = new CLModulInfo(PlikModulu);
+            modul.Save();
+            return modul;
+        }
+
+        /// <summary>
         /// Wykonuje akcję, zamykając okna komunikatów; zwraca treść ostatniego
         /// </summary>
         public static string Komunikat(Action akcja)

@@ -113,8 +113,9 @@ namespace SelroTro.WSModuly
         /// </summary>
         public static void Main(string[] args)
         {
-            new SerwerWSModuly(Path.GetFullPath(args[0])).Start();
-            Console.WriteLine("WSModuly: " + Adres + " <- " + Path.GetFullPath(args[0]));
+            string folder = Path.GetFullPath(args[0]);
+            new SerwerWSModuly(folder).Start();
+            Console.WriteLine("WSModuly: " + Adres + " <- " + folder);
             Thread.Sleep(Timeout.Infinite);
         }
     }
