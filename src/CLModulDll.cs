@@ -46,6 +46,7 @@ namespace SelroTro.ModulBazowy
             catch
             {
                 MessageBox.Show("Błąd połączenia z serwerem", "MotoBiznes", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
             }
 
             if (!Directory.Exists(sciezka_tmp))
@@ -70,8 +71,10 @@ namespace SelroTro.ModulBazowy
                 SBin.Close();
                 FStrem.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show("Błąd zapisu pliku " + finfo.Name + " \n" + ex.Message, "MotoBiznes", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
             }
             return sciezka_tmp + "\\" + finfo.Name;
         }

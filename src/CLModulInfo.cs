@@ -204,7 +204,8 @@ namespace SelroTro.ModulBazowy
                 {
                     using (MemoryStream stream = new MemoryStream(value))
                     {
-                        ikona = new Bitmap(Image.FromStream(stream));
+                        using (Image obraz = Image.FromStream(stream))
+                            ikona = new Bitmap(obraz);
                         stream.Close();
                     }
                 }
@@ -254,6 +255,7 @@ namespace SelroTro.ModulBazowy
                 {
                     if (_forma.Nazwa == null)
                     {
+                        _forma.Dispose();
                         return;
                     }
 

@@ -137,8 +137,10 @@ namespace SelroTro.ModulBazowy
             get { return _kontr_skrot; }
             set
             {
+                if (!string.IsNullOrEmpty(_kontr_skrot) && Text.EndsWith(" - " + _kontr_skrot))
+                    Text = Text.Substring(0, Text.Length - (" - " + _kontr_skrot).Length);
                 _kontr_skrot = value;
-                if (_kontr_skrot != "")
+                if (!string.IsNullOrEmpty(_kontr_skrot))
                     Text += " - " + _kontr_skrot;
             }
         }

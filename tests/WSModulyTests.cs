@@ -68,6 +68,22 @@ namespace SelroTro.ModulBazowy.Testy
         }
 
         [Fact]
+        public void pobierzPlik_BladZapisuPliku()
+        {
+            string sciezka = "";
+            Directory.CreateDirectory(Application.StartupPath + "\\Alfa.dll");
+            try
+            {
+                Assert.StartsWith("Błąd zapisu pliku Alfa.dll \n", Pomoc.Komunikat(() => sciezka = new CLModulDll().pobierzPlik(new CLModulInfo("Alfa.dll"), 0)));
+                Assert.Null(sciezka);
+            }
+            finally
+            {
+                Directory.Delete(Application.StartupPath + "\\Alfa.dll");
+            }
+        }
+
+        [Fact]
         public void PobierzPlikiZalezneProjektu_ZapisujePlikiStaryJakoUkrytyTmp()
         {
             string katalog = Environment.CurrentDirectory;
@@ -92,7 +108,10 @@ namespace SelroTro.ModulBazowy.Testy
         {
             _Serwer.Stop();
 
-            Assert.Equal("Błąd połączenia z serwerem", Pomoc.Komunikat(() => File.Delete(new CLModulDll().pobierzPlik(new CLModulInfo("Alfa.dll"), 0))));
+            string sciezka = "";
+            Assert.Equal("Błąd połączenia z serwerem", Pomoc.Komunikat(() => sciezka = new CLModulDll().pobierzPlik(new CLModulInfo("Alfa.dll"), 0)));
+            Assert.Null(sciezka);
+            Assert.False(File.Exists(Application.StartupPath + "\\Alfa.dll"));
             using (FmModulBazowy forma = new FmModulBazowy())
                 Assert.StartsWith("Błąd aktualizacji pliku Alfa.dll \n", Pomoc.Komunikat(() => forma.PobierzPlikiZalezneProjektu(new[] { "Alfa.dll" })));
         }

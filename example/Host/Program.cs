@@ -29,7 +29,15 @@ namespace SelroTro.Host
             CLModulInfo zainstalowany = CLModulInfo.LoadZainstalowane().FirstOrDefault(m => m.NazwaModulu == NazwaModulu);
             if (zainstalowany == null)
             {
-                zainstalowany = new CLModulInfo(new CLModulDll().pobierzPlik(naSerwerze, 0));
+                if (naSerwerze == null)
+                {
+                    Console.WriteLine("Brak modułu " + NazwaModulu + " na serwerze");
+                    return;
+                }
+                string plik = new CLModulDll().pobierzPlik(naSerwerze, 0);
+                if (plik == null)
+                    return;
+                zainstalowany = new CLModulInfo(plik);
                 zainstalowany.Save();
             }
 
