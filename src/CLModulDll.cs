@@ -16,16 +16,16 @@ namespace SelroTro.ModulBazowy
         /// <summary>
         /// Usuwanie pliku
         /// </summary>
-        public void usunPlik(string NazwaPiku)
+        public void usunPlik(string nazwaPliku)
         {
             try
             {
-                File.Delete(NazwaPiku);
+                File.Delete(nazwaPliku);
             }
             catch
             {
-                File.Move(NazwaPiku, NazwaPiku + ".tmp");
-                FileInfo fi1 = new FileInfo(NazwaPiku + ".tmp");
+                File.Move(nazwaPliku, nazwaPliku + ".tmp");
+                FileInfo fi1 = new FileInfo(nazwaPliku + ".tmp");
                 fi1.Attributes = FileAttributes.Hidden;
             }
         }
@@ -61,15 +61,15 @@ namespace SelroTro.ModulBazowy
             }
             try
             {
-                FileStream FStrem = new FileStream(sciezka_tmp + "\\" + finfo.Name, FileMode.Create, FileAccess.Write);
-                BinaryWriter SBin = new BinaryWriter(FStrem);
+                FileStream FStream = new FileStream(sciezka_tmp + "\\" + finfo.Name, FileMode.Create, FileAccess.Write);
+                BinaryWriter SBin = new BinaryWriter(FStream);
 
                 for (long i = 0; i < tbl.GetLongLength(0); i++)
                 {
                     SBin.Write(tbl[i]);
                 }
                 SBin.Close();
-                FStrem.Close();
+                FStream.Close();
             }
             catch (Exception ex)
             {
@@ -107,7 +107,7 @@ namespace SelroTro.ModulBazowy
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Błąd aktualizacji pliku " + nazwaPliku + " \n" + ex.Message.ToString(), "ProfiBiznes", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Błąd aktualizacji pliku " + nazwaPliku + " \n" + ex.Message, "ProfiBiznes", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
