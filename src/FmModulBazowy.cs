@@ -265,12 +265,12 @@ namespace SelroTro.ModulBazowy
         /// <summary>
         /// Wypelnia parametrowe druga część tytułu modułu
         /// </summary>
-        /// <param name="_kontr_id">Id chciane do wpisania</param>
-        /// <param name="_skrot">Tekst chciany do wpisania</param>
-        public void UstawKontekstKontrahenta(int _kontr_id, string _skrot)
+        /// <param name="kontrId">Id chciane do wpisania</param>
+        /// <param name="skrot">Tekst chciany do wpisania</param>
+        public void UstawKontekstKontrahenta(int kontrId, string skrot)
         {
-            this.KontrSkrot = _skrot;
-            this.KontrId = _kontr_id;
+            this.KontrSkrot = skrot;
+            this.KontrId = kontrId;
         }
 
 
